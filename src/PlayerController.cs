@@ -1,0 +1,129 @@
+using UnityEngine;
+
+/// <summary>
+/// Moves the hero by writing to the transform every frame. Only Jump goes through the Rigidbody2D.
+/// </summary>
+public class PlayerController : MonoBehaviour
+{ 
+    public float walkSpeed = 0.25f; //Velocidade de movimento para caminhar
+    public float runSpeed = 3f; //Velocidade de movimento para correr
+    public float forca = 5;     // Força do pulo
+
+    private float movement; //Movimento em x
+
+    private SpriteRenderer sr; //Criando sprite
+
+    public Animator anim; //Criando var animator do player
+
+    private Rigidbody2D rb;
+
+
+    public bool isGround; //Player está no chão
+    
+    //No startup súbito do jogo
+    private void Start()
+    {
+        sr = GetComponent<SpriteRenderer>(); //Pega o componente de sprite
+        anim = GetComponent<Animator>(); //Pega o componente de animator
+        rb = GetComponent<Rigidbody2D>();
+    }
+
+    private void Update()
+    {
+        //Pega o movimento em tempo real - esquerda, direita, parado
+        movement = Input.GetAxisRaw("Horizontal");
+        //Variação de movimentação em eixo, conforme é pressionado ou a direção definida
+        transform.position += new Vector3(movement * walkSpeed, 0f, 0f);
+
+        // Walk runs before Attack, so on still frames Attack's isWalking=false is the last value
+        // written.
+        Walk(); //Método que faz andar    
+        Run(); //Método que faz correr
+        Attack(); //Método que ataca
+        Jump(); //Método que faz pular
+
+    }
+
+    private void Walk(){
+
+        //Se o movimento for maior que zero, vira o sprite para direita
+        if (movement > 0){
+            sr.flipX = false;
+            anim.SetBool("isWalking", true);
+        }else if (movement < 0){  //se o movimento for menor que zero, vira o sprite para esquerda
+            sr.flipX = true;
+            anim.SetBool("isWalking", true);
+        } else{
+            anim.SetBool("isWalking", false); //Desativa o estado de andando para puder acessar o estado parado
+        }
+    }
+
+    private void Run(){
+
+        //Se a tecla Ctrl esquerda for pressionada, o player corre
+        if (movement != 0 && Input.GetKey(KeyCode.LeftControl))
+        {
+            // This is added on top of the walk step already applied this frame, so a run frame
+            // moves movement * (0.25 + 3) = 3.25 units.
+            transform.position += new Vector3(movement * runSpeed, 0f, 0f); //Ajusta a velocidade de corrida
+            anim.SetBool("isRunning", true);
+        }
+        else
+        {
+            anim.SetBool("isRunning", false);
+        }
+    }
+
+    private void Attack(){
+
+        //Se a tecla espaço permanecer pressionada e o movimento for igual a zero
+        if (Input.GetKey(KeyCode.Space) && movement == 0){
+
+            anim.SetBool("isAttacking", true);
+            anim.SetBool("isWalking", false);
+        }
+
+        //Se a tecla espaço não estiver pressionada e o movimento for igual a zero
+        if (Input.GetKeyUp(KeyCode.Space) && movement == 0){
+
+            anim.SetBool("isAttacking", false);
+            anim.SetBool("isWalking", false);
+        }
+    }
+
+    private void Jump(){
+
+        // isGround is cleared right away, so a second press before the collision exit callback
+        // cannot add another impulse.
+        if (Input.GetKeyDown(KeyCode.UpArrow) == true && isGround){
+            // The force is applied for a single frame, so forca acts as one push rather than a
+            // sustained lift.
+            rb.AddForce(transform.up * forca); //Soma a força atual com o valor da força * vetores da Y
+            isGround = false;
+        }
+
+    }
+
+
+    //Colisão
+    private void OnCollisionEnter2D(Collision2D collision)
+    {
+        // Ground contact is found only by the "Ground" tag, and it also drives the isJumping
+        // animation.
+        if (collision.gameObject.tag == "Ground"){
+            isGround = true;
+            anim.SetBool("isJumping", false);
+        }
+    }
+
+    private void OnCollisionExit2D(Collision2D collision)
+    {
+        // Walking off a ledge also lands here, so isJumping turns on without any jump key.
+        if (collision.gameObject.tag == "Ground"){
+            isGround = false;
+            anim.SetBool("isJumping", true);
+        }
+    }
+    
+
+}

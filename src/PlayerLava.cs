@@ -1,0 +1,9 @@
+/*
+ * Declares an empty component with no behaviour.
+ */
+using UnityEngine;
+
+public class PlayerLava : MonoBehaviour
+{
+    
+}
