@@ -285,4 +285,177 @@ public class EnemyTests
         Assert.True(archer.activeSelf);
         Assert.Contains((bones, 0.5f), skel.GetComponent<AudioSource>().oneShots);
     }
+
+    // A seeker as the scene holds it: asleep, its collider off and no gravity.
+    static GameObject Seeker(float x, Hero h)
+    {
+        GameObject go = Make("Seeker", x, 1);
+        go.SetActive(false);
+        Rigidbody2D rb = go.Add<Rigidbody2D>("gravityScale", 0f);
+        CapsuleCollider2D body = go.Add<CapsuleCollider2D>("size", new Vector2(0.8f, 1));
+        body.enabled = false;
+        go.Life(1);
+        go.Add<Seeker_Controller>("seekerAnim", go.GetComponent<Animator>(), "seekerSR", go.Add<SpriteRenderer>(), "seekerRB", rb,
+            "seekerCC", body, "playerLayer", player, "boxSize", new Vector2(12, 3), "speed", 2f, "radiusAttack", 1f).enabled = false;
+        Make("Axe", x + 1, 1, null, go.transform).Box(1.4f, 0.5f, true).gameObject.Add<Seeker_AttackCollider>();
+        go.SetActive(true);
+        return go;
+    }
+
+    [Fact]
+    public void E8_SeekersWakeOneAfterAnother()
+    {
+        Hero h = OnGround();
+        GameObject[] s = { Seeker(6, h), Seeker(-6, h), Seeker(8, h) };
+        GameObject trigger = Trigger(2, 1);
+        trigger.Add<SeekerTrigger>("skeletonSeeker", s[0], "skeletonSeeker2", s[1], "skeletonSeeker3", s[2],
+            "skeletonCollider", s[0].GetComponent<CapsuleCollider2D>(), "skeletonRB", s[0].GetComponent<Rigidbody2D>());
+        Engine.Run(0.5f);
+        Assert.Equal(6, s[0].transform.position.x);
+        Teleport(h, 2);
+        Engine.Run(0.2f);
+        Assert.True(s[0].GetComponent<Animator>().GetBool("canSpawn"));
+        Assert.Equal(-2, s[0].GetComponent<Rigidbody2D>().velocity.x, 2);
+        Assert.Equal(180, s[0].transform.eulerAngles.y, 1);
+        Engine.Run(2.5f);
+        Assert.True(s[0].GetComponent<Animator>().GetBool("canAttack"));
+        Assert.Equal(0, s[0].GetComponent<Rigidbody2D>().velocity.x, 2);
+        Assert.Equal(18, h.health);
+        Assert.False(s[1].GetComponent<Seeker_Controller>().enabled);
+        for (int i = 0; i < 3; i++)
+        {
+            s[i].GetComponent<Character_Manager>().EnemyDamage(1);
+            Engine.Frame();
+            Engine.Frame();
+            Assert.True(s[i].GetComponent<Seeker_Controller>().isDead);
+            Assert.False(s[i].GetComponent<CapsuleCollider2D>().enabled);
+            if (i < 2)
+            {
+                Assert.True(s[i + 1].GetComponent<Seeker_Controller>().enabled);
+                Assert.True(s[i + 1].GetComponent<CapsuleCollider2D>().enabled);
+            }
+        }
+        Assert.True(trigger);
+        Engine.Run(0.5f);
+        Assert.False(trigger);
+    }
+
+    [Fact]
+    public void E9_WormSpitsFireballsAtASeenPlayer()
+    {
+        Hero h = OnGround(-30);
+        GameObject worm = Walker("Worm");
+        Animator anim = worm.GetComponent<Animator>();
+        anim.SetClip("Attack", 0.5f);
+        anim.AddEvent("Attack", 0.1f, "AudioFireball");
+        anim.AddEvent("Attack", 0.3f, "Attack");
+        AudioSource audio = worm.Add<AudioSource>();
+        GameObject ball = Engine.Prefab("Fireball_Worm");
+        ball.Add<Rigidbody2D>("gravityScale", 0f);
+        ball.Box(0.3f, 0.3f, true);
+        ball.Anim(("Explosion", 0.3f));
+        ball.Add<Fireball_Worm>("fireballSpeed", 6f, "lifeTimeFireball", 3f, "fireballRb", ball.GetComponent<Rigidbody2D>(), "fireballAnim", ball.GetComponent<Animator>());
+        GameObject mouth = Make("Mouth", 0.6f, 1.2f, null, worm.transform);
+        GameObject top = Make("Top", 0, 1.6f, null, worm.transform);
+        var spit = new AudioClip("spit");
+        var die = new AudioClip("wormDie");
+        worm.Add<Worm_Controller>("wormSpeed", 1f, "offsetRight", new Vector2(0.6f, -0.4f), "offsetLeft", new Vector2(-0.6f, -0.4f),
+            "boxSize", new Vector2(1, 1), "boxSizeAttack", new Vector2(14, 2), "wallSide", floor, "playerLayer", player, "wormAnim", anim,
+            "audioSource", audio, "wormRb", worm.GetComponent<Rigidbody2D>(), "fireball", ball, "fireballPosition", mouth,
+            "contactTopCollider", top.Add<CapsuleCollider2D>(), "wormFireball", spit, "wormDie", die);
+        float[] xs = Patrol(worm, 1);
+        Assert.Equal(1, xs.Last() - xs.First(), 1);
+        Teleport(h, -4);
+        Engine.Run(1.2f);
+        Assert.Equal(180, worm.transform.eulerAngles.y, 1);
+        Assert.Equal(0, worm.GetComponent<Rigidbody2D>().velocity.x);
+        Assert.Contains((spit, 0.2f), audio.oneShots);
+        GameObject fire = GameObject.Find("Fireball_Worm(Clone)");
+        Assert.Equal(-6, fire.GetComponent<Rigidbody2D>().velocity.x, 2);
+        Engine.Run(1.5f);
+        Assert.True(h.health < 20);
+        Assert.False(fire);
+        worm.GetComponent<Character_Manager>().EnemyDamage(1);
+        Engine.Run(1.9f);
+        Assert.Contains((die, 0.1f), audio.oneShots);
+        Assert.True(worm);
+        Engine.Run(0.2f);
+        Assert.False(worm);
+    }
+
+    [Fact]
+    public void E10_ArcaneArchersAppearRollAndShoot()
+    {
+        Hero h = OnGround();
+        Make("Wall", -8, 1, "Wallside").Box(0.5f, 4);
+        GameObject shot = Engine.Prefab("Projectile_Arcane");
+        shot.Add<Rigidbody2D>("gravityScale", 0f);
+        shot.Box(0.3f, 0.3f, true);
+        GameObject glow = Make("Glow", 0, 0, null, shot.transform);
+        glow.SetActive(false);
+        GameObject burst = Engine.Prefab("Impact");
+        shot.Add<Projectile_Arcane>("speedProjectile", 8f, "lifeTimeProjectile", 3f, "projectileImpact", burst, "lightProjectile", glow);
+        GameObject archer = Make("Archer", 5, 1);
+        archer.SetActive(false);
+        Rigidbody2D rb = archer.Add<Rigidbody2D>();
+        archer.Add<CapsuleCollider2D>("size", new Vector2(0.8f, 1));
+        Animator anim = archer.Life(1).GetComponent<Animator>();
+        anim.SetClip("Attack", 0.25f);
+        anim.SetClip("Roll", 0.4f);
+        anim.AddEvent("Attack", 0.2f, "Shooter");
+        GameObject range = Make("Range", 5, 1, null, archer.transform);
+        range.Add<CapsuleCollider2D>("size", new Vector2(12, 2), "isTrigger", true);
+        range.Add<Attack_Range>("animatorArcher", anim);
+        archer.Add<Shoot>("projectile", shot, "shootPos", Make("Bow", 5.5f, 1.2f, null, archer.transform));
+        archer.Add<ArcherArcane_Controller>("disableRange", range, "rollForce", 4f, "offsetUp", new Vector2(0, 1.2f),
+            "boxSizeBottom", new Vector2(1.6f, 1), "boxSizeTop", new Vector2(1, 0.4f), "playerLayer", player, "arcaneRb", rb,
+            "arcaneAnim", anim, "audioSource", archer.Add<AudioSource>());
+        GameObject trigger = Trigger(0, 1);
+        trigger.Add<ArcherArcane_Trigger>("archerArcane", new[] { archer });
+        Engine.Run(0.1f);
+        Assert.True(archer.activeSelf);
+        Assert.False(trigger);
+        Engine.Run(0.1f);
+        Assert.Equal(180, archer.transform.eulerAngles.y, 1);
+        Engine.Run(1.5f);
+        Assert.True(h.health < 20);
+        Assert.NotNull(GameObject.Find("Impact(Clone)"));
+        Teleport(h, 5.6f);
+        Engine.Run(0.06f);
+        Assert.Equal(100, rb.mass);
+        h.go.transform.position = new Vector3(5, 2.3f, 0);
+        Engine.Frame();
+        Assert.True(anim.Playing("Roll"));
+        Assert.Equal(-4, rb.velocity.x, 2);
+        Teleport(h, 8);
+        Engine.Frame();
+        Assert.Equal(1, rb.mass);
+        Assert.Equal(0, archer.transform.eulerAngles.y, 1);
+        archer.GetComponent<Character_Manager>().EnemyDamage(1);
+        Engine.Frame();
+        Assert.False(range.GetComponent<CapsuleCollider2D>().enabled);
+        Assert.True(archer.GetComponent<AudioSource>().isPlaying);
+    }
+
+    [Fact]
+    public void E10_ProjectileBurstsOnWallsAndLightsUpOutsideLevel1()
+    {
+        Hero h = OnGround();
+        Engine.Reset("Level2");
+        Make("Wall", -3, 1, "Wallside").Box(0.5f, 4);
+        Make("Player", 20, 20, "Player");
+        GameObject glow = Make("Glow");
+        glow.SetActive(false);
+        GameObject shot = Make("Shot", 0, 1);
+        shot.transform.rotation = Quaternion.Euler(0, 180, 0);
+        shot.Add<Rigidbody2D>("gravityScale", 0f);
+        shot.Box(0.3f, 0.3f, true);
+        glow.transform.SetParent(shot.transform);
+        shot.Add<Projectile_Arcane>("speedProjectile", 8f, "lifeTimeProjectile", 3f, "projectileImpact", Engine.Prefab("Impact"), "lightProjectile", glow);
+        Engine.Frame();
+        Assert.True(glow.activeSelf);
+        Engine.Run(0.5f);
+        Assert.False(shot);
+        Assert.NotNull(GameObject.Find("Impact(Clone)"));
+    }
 }
