@@ -8,15 +8,6 @@ public class EnemyTests
 {
     static readonly LayerMask floor = 1 << FloorLayer, player = 1 << PlayerLayer;
 
-    static Hero OnGround(float x = 0)
-    {
-        Engine.Reset("Level1");
-        Ground(x, 0, 20);
-        Hero h = MakeHero(x, 1, 20);
-        Engine.Run(0.6f);
-        return h;
-    }
-
     static GameObject Trigger(float x, float y, float w = 1, float h = 2)
     {
         GameObject t = Make("Trigger", x, y);
@@ -24,16 +15,10 @@ public class EnemyTests
         return t;
     }
 
-    static void Teleport(Hero h, float x)
-    {
-        h.go.transform.position = new Vector3(x, 1, 0);
-        h.rb.velocity = Vector2.zero;
-    }
-
     [Fact]
     public void E1_BatsWakeChaseHitAndFall()
     {
-        Hero h = OnGround();
+        Hero h = OnGround(0, 20);
         GameObject bat = Make("Bat", 8, 3);
         bat.Add<Rigidbody2D>("gravityScale", 0f, "drag", 5f);
         bat.Add<CircleCollider2D>("radius", 0.2f);
@@ -58,7 +43,7 @@ public class EnemyTests
     [Fact]
     public void E2_DemonPatrolsAttacksHurtsAndDies()
     {
-        Hero h = OnGround(20);
+        Hero h = OnGround(20, 20);
         GameObject demon = Make("Demon", 0, 1);
         GameObject skin = Make("DemonSkin", 0, 1, null, demon.transform);
         Animator anim = skin.Anim(("Attack", 0.5f));
@@ -101,7 +86,7 @@ public class EnemyTests
     [Fact]
     public void E3_FlyingEyesWakeChaseBiteAndFall()
     {
-        Hero h = OnGround();
+        Hero h = OnGround(0, 20);
         GameObject eye = Make("Eye", 6, 3);
         GameObject skin = Make("EyeSkin", 6, 3, null, eye.transform);
         Animator anim = skin.Anim(("Attack", 0.3f));
@@ -135,7 +120,7 @@ public class EnemyTests
     [Fact]
     public void E4_EyeLightFollowsInsideItsRadiusAndDiesIntoTheSecondEye()
     {
-        Hero h = OnGround();
+        Hero h = OnGround(0, 20);
         Make("Pivot", 0, 1.5f, "PositionPlayer1", h.go.transform);
         GameObject glow = Make("Glow"), second = Make("SecondEye");
         second.SetActive(false);
@@ -193,7 +178,7 @@ public class EnemyTests
     [Fact]
     public void E5_HellhoundTurnsAtEdgesRunsAtThePlayerAndDies()
     {
-        Hero h = OnGround(-30);
+        Hero h = OnGround(-30, 20);
         GameObject hound = Walker("Hound");
         GameObject range = Make("Range", 0, 1, null, hound.transform);
         range.Box(6, 2, true);
@@ -223,7 +208,7 @@ public class EnemyTests
     [Fact]
     public void E6_NinjaPatrolsAndPausesToAttack()
     {
-        Hero h = OnGround(20);
+        Hero h = OnGround(20, 20);
         GameObject ninja = Make("Ninja", 0, 1);
         GameObject skin = Make("NinjaSkin", 0, 1, null, ninja.transform);
         Animator anim = skin.Anim(("Attack", 0.5f));
@@ -249,7 +234,7 @@ public class EnemyTests
     [Fact]
     public void E7_SkeletonPatrolsAttacksAndLeavesAnArcher()
     {
-        Hero h = OnGround(-30);
+        Hero h = OnGround(-30, 20);
         GameObject skel = Walker("Skeleton");
         Animator anim = skel.GetComponent<Animator>();
         anim.SetClip("Attack", 0.5f);
@@ -305,7 +290,7 @@ public class EnemyTests
     [Fact]
     public void E8_SeekersWakeOneAfterAnother()
     {
-        Hero h = OnGround();
+        Hero h = OnGround(0, 20);
         GameObject[] s = { Seeker(6, h), Seeker(-6, h), Seeker(8, h) };
         GameObject trigger = Trigger(2, 1);
         trigger.Add<SeekerTrigger>("skeletonSeeker", s[0], "skeletonSeeker2", s[1], "skeletonSeeker3", s[2],
@@ -343,7 +328,7 @@ public class EnemyTests
     [Fact]
     public void E9_WormSpitsFireballsAtASeenPlayer()
     {
-        Hero h = OnGround(-30);
+        Hero h = OnGround(-30, 20);
         GameObject worm = Walker("Worm");
         Animator anim = worm.GetComponent<Animator>();
         anim.SetClip("Attack", 0.5f);
@@ -386,7 +371,7 @@ public class EnemyTests
     [Fact]
     public void E10_ArcaneArchersAppearRollAndShoot()
     {
-        Hero h = OnGround();
+        Hero h = OnGround(0, 20);
         Make("Wall", -8, 1, "Wallside").Box(0.5f, 4);
         GameObject shot = Engine.Prefab("Projectile_Arcane");
         shot.Add<Rigidbody2D>("gravityScale", 0f);
@@ -440,7 +425,7 @@ public class EnemyTests
     [Fact]
     public void E10_ProjectileBurstsOnWallsAndLightsUpOutsideLevel1()
     {
-        Hero h = OnGround();
+        Hero h = OnGround(0, 20);
         Engine.Reset("Level2");
         Make("Wall", -3, 1, "Wallside").Box(0.5f, 4);
         Make("Player", 20, 20, "Player");

@@ -6,15 +6,6 @@ using static Scene;
 // Jobs T1 to T4: traps, lava, the heart pickup and breakables.
 public class HazardTests
 {
-    static Hero OnGround(int health = 3)
-    {
-        Engine.Reset("Level1");
-        Ground(0, 0, 60);
-        Hero h = MakeHero(0, 1, health);
-        Engine.Run(0.6f);
-        return h;
-    }
-
     // Puts a trap on the hero for one frame and checks what it cost and how it pushed.
     static void Trap<T>(Hero h, bool trigger, float dx, float vx, float vy, params object[] fields) where T : Component
     {
@@ -36,7 +27,7 @@ public class HazardTests
     [Fact]
     public void T1_TrapsHurtAndPush()
     {
-        Hero h = OnGround(20);
+        Hero h = OnGround(0, 20);
         Trap<SpikeTrap>(h, true, 0, -10, 0);
         Trap<SpikeWall>(h, true, 0, 0, 0, "player", h.go.transform);
         Assert.Equal(2, h.audio.oneShots.Count);

@@ -6,15 +6,6 @@ using static Scene;
 // Jobs H1 to H8: the hero and the player controller.
 public class HeroTests
 {
-    static Hero OnGround()
-    {
-        Engine.Reset("Level1");
-        Ground(0, 0, 60);
-        Hero h = MakeHero();
-        Engine.Run(0.6f);
-        return h;
-    }
-
     static void Press(string button)
     {
         Input.SetButton(button, true);

@@ -69,6 +69,22 @@ static class Scene
         return go.Add<Character_Manager>("healthPoints", health, "skin", skin ?? go.transform);
     }
 
+    // Level1 with the hero standing on a ground 20 wide, his scripts started.
+    public static Hero OnGround(float x = 0, int health = 3)
+    {
+        Engine.Reset("Level1");
+        Ground(x, 0, 20);
+        Hero h = MakeHero(x, 1, health);
+        Engine.Run(0.6f);
+        return h;
+    }
+
+    public static void Teleport(Hero h, float x, float y = 1)
+    {
+        h.go.transform.position = new Vector3(x, y, 0);
+        h.rb.velocity = Vector2.zero;
+    }
+
     public class Hero
     {
         public GameObject go, skin, hit, floor, icon;
