@@ -41,7 +41,7 @@ public class BossTests
     // Hero at x 0, gate trigger at 4, gates at 2 and 20, boss at 12, towers at 6 and 18.
     static Arena Build()
     {
-        var a = new Arena { h = OnGround() };
+        var a = new Arena { h = OnGround(0, 10) };
         Ground(10, 0, 40);
         a.h.bossMusic.transform.position = new Vector3(11, 4, 0);
         a.h.bossMusic.enabled = false;
@@ -190,7 +190,7 @@ public class BossTests
         Teleport(a.h, a.blade.transform.position.x, a.blade.transform.position.y);
         a.h.rb.gravityScale = 0;
         Engine.Frame();
-        Assert.Equal(2, a.h.health);
+        Assert.Equal(9, a.h.health);
         a.life.healthPoints = 0;
         Engine.Run(0.5f);
         Assert.False(a.blade.GetComponent<CircleCollider2D>().enabled);
@@ -274,5 +274,60 @@ public class BossTests
         a.life.EnemyDamage(4);
         Engine.Frame();
         Assert.Equal(0.6f, a.bar.transform.localScale.x, 3);
+    }
+
+    [Fact]
+    public void B6_FightFromTheGateToThePortal()
+    {
+        Arena a = Build();
+        Engine.scenes["Level2"] = () =>
+        {
+            Ground(50, 0, 10);
+            Make("Spawn", 50, 1, "SpawnScene");
+        };
+        Input.SetAxisRaw("Horizontal", 1);
+        Engine.Run(6);
+        Input.SetAxisRaw("Horizontal", 0);
+        Assert.Equal(5, a.h.ctl.speed);
+        for (int i = 0; i < 3; i++)
+        {
+            Strike(a, a.towerA);
+            Strike(a, a.towerB);
+            Engine.Run(1.5f);
+        }
+        Assert.True(a.life.healthPoints <= 0);
+        Assert.False(a.ctl.enabled);
+        Assert.False(a.blade.GetComponent<CircleCollider2D>().enabled);
+        GameObject skull = GameObject.Find("DeathSkull(Clone)");
+        Assert.Single(GameObject.FindGameObjectsWithTag("Untagged"), g => g.name == "DeathSkull(Clone)");
+        Assert.True(skull.GetComponent<AudioSource>().enabled);
+        Assert.True(a.gear.GetComponentInChildren<Animator>().GetBool("active") && a.ctl.activeGear);
+        Assert.True(a.lifeBar.GetComponent<Animator>().GetBool("NoActive"));
+        Assert.False(a.gateTrigger.GetComponent<BoxCollider2D>().enabled);
+        Assert.True(a.heart.activeSelf && a.archers.activeSelf);
+        Assert.False(a.gate.GetComponent<Gate_Controller>().isLocked);
+        Assert.Equal(6, a.gate.transform.position.y, 1);
+        Assert.True(a.portal.GetComponent<Animator>().GetBool("Active"));
+        Engine.Run(1);
+        Assert.False(skull);
+        Engine.Run(5);
+        Assert.Equal(0, a.h.bossMusic.volume);
+        Assert.False(a.h.bossMusic.enabled);
+        Assert.Equal(0.1f, a.music.volume, 3);
+        Strike(a, a.pole);
+        Assert.True(a.platforms.activeSelf);
+        Assert.True(a.pole.GetComponent<Animator>().Playing("Active"));
+        Assert.True(a.pole.GetComponent<AudioSource>().isPlaying);
+        Assert.False(a.pole.GetComponent<CapsuleCollider2D>().enabled);
+        Teleport(a.h, 19);
+        Engine.Run(0.4f);
+        Assert.True(a.h.anim.Playing("Desappear"));
+        Assert.False(a.h.ctl.move);
+        Assert.Equal("Level1", SceneManager.GetActiveScene().name);
+        Engine.Run(1);
+        Assert.Equal("Level2", SceneManager.GetActiveScene().name);
+        Assert.Equal(50, a.h.position.x, 1);
+        Assert.False(a.boss);
+        Assert.Empty(Engine.log);
     }
 }
