@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Moves between three points in the order 0, 1, 2, 1, 0; Update is empty, so Move and AppearMove
-/// run only when something else calls them.
+/// Moves between three points in the order 0, 1, 2, 1, 0; Update calls Move every frame, while
+/// AppearMove runs only when something else starts it.
 /// </summary>
 public class ReaperBoss_Controller : MonoBehaviour
 {
@@ -22,7 +22,7 @@ public class ReaperBoss_Controller : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-      
+        Move();
     }
 
     //Movimentação/ Movement
