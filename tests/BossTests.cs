@@ -330,4 +330,24 @@ public class BossTests
         Assert.False(a.boss);
         Assert.Empty(Engine.log);
     }
+
+    [Fact]
+    public void B_PortalPoleAndTowersWaitForTheirCues()
+    {
+        Arena a = Build();
+        a.blade.GetComponent<Blade>().enabled = true;
+        Teleport(a.h, 19);
+        Engine.Run(1.5f);
+        Assert.False(a.h.anim.Playing("Desappear"));
+        Assert.True(a.h.ctl.move);
+        Strike(a, a.pole);
+        Assert.False(a.platforms.activeSelf);
+        Assert.True(a.pole.GetComponent<CapsuleCollider2D>().enabled);
+        GameObject rock = Make("Rock", 6, 1.5f);
+        rock.Add<Rigidbody2D>("gravityScale", 0f);
+        rock.Box(0.5f, 0.5f);
+        Engine.Run(0.1f);
+        Assert.False(a.towerA.GetComponent<Tower_Manager>().activeTower);
+        Assert.Equal("Level1", SceneManager.GetActiveScene().name);
+    }
 }

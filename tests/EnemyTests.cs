@@ -443,4 +443,23 @@ public class EnemyTests
         Assert.False(shot);
         Assert.NotNull(GameObject.Find("Impact(Clone)"));
     }
+
+    [Fact]
+    public void E_WakeTriggersIgnoreOtherColliders()
+    {
+        Hero h = OnGround(0, 20);
+        GameObject bat = Make("Bat", 8, 3);
+        bat.Add<Bat_Controller>("player", h.go.transform).enabled = false;
+        GameObject eye = Make("Eye", 8, 3);
+        eye.Add<FlyingEye_Controller>("player", h.go.transform).enabled = false;
+        GameObject zone = Trigger(5, 1);
+        zone.Add<Bat_Trigger>("bat", new[] { bat.transform });
+        zone.Add<FlyingTrigger>("flyingEye", new[] { eye.transform });
+        GameObject rock = Make("Rock", 5, 1);
+        rock.Add<Rigidbody2D>("gravityScale", 0f);
+        rock.Box(0.5f, 0.5f);
+        Engine.Run(0.2f);
+        Assert.False(bat.GetComponent<Bat_Controller>().enabled || eye.GetComponent<FlyingEye_Controller>().enabled);
+        Assert.True(zone.GetComponent<FlyingTrigger>().enabled);
+    }
 }

@@ -189,4 +189,29 @@ public class HazardTests
         Engine.Run(2);
         Assert.False(wall);
     }
+
+    [Fact]
+    public void T_PickupLavaAndFireballIgnoreOtherColliders()
+    {
+        Hero h = OnGround();
+        GameObject effect = Make("HeartEffect");
+        effect.SetActive(false);
+        GameObject heart = Make("Heart", 5, 3);
+        heart.Box(0.5f, 0.5f, true);
+        heart.Add<Heart_Controller>("heartEffect", effect);
+        GameObject lava = Make("Lava", 5, 1, "Lava");
+        lava.Box(1, 1, true);
+        lava.Add<LavaHitKill>("player", h.go.transform, "heartText", h.heart);
+        GameObject rock = Make("Rock", 5, 4);
+        rock.Add<Rigidbody2D>();
+        rock.Box(0.3f, 0.3f);
+        GameObject ball = Object.Instantiate(FireballPrefab(), new Vector3(-5, 4, 0), Quaternion.Euler(0, 0, 0));
+        Make("Post", -3, 4).Box(0.5f, 0.5f);
+        Engine.Run(1);
+        Assert.True(heart && !effect.activeSelf);
+        Assert.Equal(3, h.health);
+        Assert.Equal(0, h.skin.GetComponent<SpriteRenderer>().sortingOrder);
+        Assert.True(ball.transform.position.x > -1);
+        Assert.False(ball.GetComponent<Animator>().Playing("Explosion"));
+    }
 }
