@@ -165,11 +165,13 @@ namespace UnityEngine
                 body.transform.position += (Vector3)(body.velocity * Time.fixedDeltaTime);
             }
             List<Collider2D> live = Live();
+            List<Collider2D> solids = live.Where(c => !c.isTrigger).ToList();
+            List<Collider2D> ground = solids.Where(c => c.body == null || c.body.isKinematic).ToList();
             foreach (Rigidbody2D body in bodies.Where(r => !r.isKinematic))
             {
-                foreach (Collider2D mine in live.Where(c => !c.isTrigger && c.body == body))
+                foreach (Collider2D mine in solids.Where(c => c.body == body))
                 {
-                    foreach (Collider2D other in live.Where(c => !c.isTrigger && (c.body == null || c.body.isKinematic) && c.body != body))
+                    foreach (Collider2D other in ground)
                     {
                         PushOut(body, mine, other);
                     }
