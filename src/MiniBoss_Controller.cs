@@ -86,7 +86,7 @@ public class MiniBoss_Controller : MonoBehaviour
         switch (GetComponent<Character_Manager>().healthPoints)
         {
             // Health values 8, 6, 4 and 2 each fire spell 0 once; onceTime alternates false, true,
-            // true, false so that each threshold is only met once.
+            // false, true so that each threshold is only met once.
             case 8:
                 // attackTime is shared with the thunder timer below, so it advances twice per
                 // frame while health is 8, 6, 4 or 2.
@@ -117,24 +117,24 @@ public class MiniBoss_Controller : MonoBehaviour
                 break;
             case 4:
                 attackTime += Time.deltaTime;
-                if (onceTime == true && attackTime > 0.3f)
-                {
-                    //Attacks
-                    GetComponentInChildren<Animator>().Play("Attack");
-                    spells[0].gameObject.SetActive(true);
-                    onceTime = false;
-                    attackTime = 0;
-                    thunderArcaneTime = 5f;
-                }
-                break;
-            case 2:
-                attackTime += Time.deltaTime;
                 if (onceTime == false && attackTime > 0.3f)
                 {
                     //Attacks
                     GetComponentInChildren<Animator>().Play("Attack");
                     spells[0].gameObject.SetActive(true);
                     onceTime = true;
+                    attackTime = 0;
+                    thunderArcaneTime = 5f;
+                }
+                break;
+            case 2:
+                attackTime += Time.deltaTime;
+                if (onceTime == true && attackTime > 0.3f)
+                {
+                    //Attacks
+                    GetComponentInChildren<Animator>().Play("Attack");
+                    spells[0].gameObject.SetActive(true);
+                    onceTime = false;
                     attackTime = 0;
                     thunderArcaneTime = 3.5f;
                 }

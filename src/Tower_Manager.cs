@@ -28,14 +28,13 @@ public class Tower_Manager : MonoBehaviour
     {
         if (collision.CompareTag("Attack"))   // Verificar se o ataque do player entrou em contato com a torre.
         {
-            activeTower = true;   // Ativa a flag para permitir que a torre atire.
-
-            // A hit after the boss has died still sets the flag, but it returns before the laser
-            // or any shot.
+            // A hit after the boss has died returns before the flag, the laser or any shot.
             if (boss.GetComponent<Character_Manager>().healthPoints <= 0)   // Verifica se o boss já está morto.
             {
                 return;   // Qualquer logica que vier pós essa condição não será efetivada.
             }
+
+            activeTower = true;   // Ativa a flag para permitir que a torre atire.
 
             // Caso a flag esteja ativa e o boss omenos 1 vida iretá puxar uma animação e atirar uma bola.
             if (activeTower)

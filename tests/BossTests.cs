@@ -242,6 +242,31 @@ public class BossTests
     }
 
     [Fact]
+    public void B3_ArcaneOnceAtEachHealthStepAndThunderSpeedsUp()
+    {
+        Arena a = Build();
+        foreach (int health in new[] { 8, 6, 4, 2 })
+        {
+            a.life.healthPoints = health;
+            Engine.Run(0.4f);
+            Assert.True(a.arcane.activeSelf);
+            a.arcane.SetActive(false);
+            Engine.Run(0.4f);
+            Assert.False(a.arcane.activeSelf);
+            if (health == 4)
+            {
+                a.life.healthPoints = 3;
+                a.ctl.attackTime = 0;
+                a.thunder.SetActive(false);
+                Engine.Run(4.9f);
+                Assert.False(a.thunder.activeSelf);
+                Engine.Run(0.2f);
+                Assert.True(a.thunder.activeSelf);
+            }
+        }
+    }
+
+    [Fact]
     public void B4_TowerPairsShootEnergyBallsAtTheBoss()
     {
         Arena a = Build();
@@ -261,8 +286,11 @@ public class BossTests
         a.life.healthPoints = 0;
         Strike(a, a.towerA);
         Strike(a, a.towerB);
-        Engine.Run(0.5f);
+        Strike(a, a.towerB);
+        Strike(a, a.towerA);
+        Engine.Run(0.7f);
         Assert.Null(GameObject.Find("EnergyBall(Clone)"));
+        Assert.Equal(0, a.life.healthPoints);
         Assert.Empty(Engine.log);
     }
 
