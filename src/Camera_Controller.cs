@@ -43,8 +43,9 @@ public class Camera_Controller : MonoBehaviour
 
     /// <summary>
     /// The tag and name lookups run once here, and DontDestroyOnLoad keeps this object across scene
-    /// loads, so Start does not run again. These references stay bound to the objects of the scene
-    /// where it first started, while SceneLevel keeps currentLevel current.
+    /// loads, so Start does not run again. SceneLevel keeps currentLevel current and looks the boss
+    /// pivot and the sinking platform up again in each new scene; the other references stay bound to
+    /// the objects of the scene where it first started.
     /// </summary>
     void Start()
     {
@@ -208,7 +209,7 @@ public class Camera_Controller : MonoBehaviour
 
     /// <summary>
     /// Runs every frame but acts only when the scene name changes, and then resets the orthographic
-    /// size to 7 on the MainCamera found in Start.
+    /// size to 7 on the MainCamera found in Start and finds the new scene's pivot and L3_Platform.
     /// </summary>
     private void SceneLevel()    // Atualiza o estado de câmera por level
     {
@@ -217,6 +218,8 @@ public class Camera_Controller : MonoBehaviour
         {
             currentLevel = SceneManager.GetActiveScene().name;    // Atualiza a variável currentLevel com o nome da cena atual
             mainCam.GetComponent<Camera>().orthographicSize = 7f;    // Ajusta o tamanho da câmera no mundo 2D
+            bossCam3 = GameObject.FindGameObjectWithTag("CameraPivot");
+            platformL3 = FindObjectOfType<L3_Platform>();
         }
     }
 }

@@ -45,7 +45,14 @@ public class LevelTests
             follower = Make("Camera2");
             follower.Add<Camera_Level2>();
         };
-        Engine.scenes["Level3"] = () => Make("Spawn", 90, 1, "SpawnScene");
+        L3_Platform sink = null;
+        Engine.scenes["Level3"] = () =>
+        {
+            Ground(60, 0, 20);
+            Make("Spawn", 60, 1, "SpawnScene");
+            Make("CameraPivot", 61, 5, "CameraPivot");
+            sink = Make("L3Platform", 65, 0).Add<L3_Platform>();
+        };
         Engine.Run(0.2f);
         SceneManager.LoadScene("Level2");
         Engine.Run(0.2f);
@@ -65,11 +72,14 @@ public class LevelTests
         Engine.Run(2.2f);
         Assert.True(h.anim.Playing("Desappear"));
         Assert.False(h.ctl.move);
-        Assert.Empty(Engine.log);
         Engine.Run(1);
         Assert.Equal("Level3", SceneManager.GetActiveScene().name);
-        Assert.Equal(90, h.position.x, 1);
-
+        Assert.Equal(60, h.position.x, 1);
+        Assert.Equal(h.skin.transform.position + new Vector3(0, 2, 0), rig.transform.position);
+        sink.moveCam = true;
+        Engine.Run(1);
+        Assert.Equal(GameObject.Find("CameraPivot").transform.position, rig.transform.position);
+        Assert.Empty(Engine.log);
     }
 
     [Fact]

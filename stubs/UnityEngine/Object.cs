@@ -45,6 +45,9 @@ namespace UnityEngine
             go.transform.root.gameObject.keptOnLoad = true;
         }
 
+        // The first component of type T on an active object of the scene.
+        public static T FindObjectOfType<T>() where T : Object => Engine.Running().SelectMany(g => g.components).OfType<T>().FirstOrDefault();
+
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
             GameObject source = original as GameObject ?? ((Component)(Object)original).gameObject;
