@@ -416,6 +416,7 @@ public class EnemyTests
         Engine.Frame();
         Assert.Equal(1, rb.mass);
         Assert.Equal(0, archer.transform.eulerAngles.y, 1);
+        archer.GetComponent<AudioSource>().Stop();
         archer.GetComponent<Character_Manager>().EnemyDamage(1);
         Engine.Frame();
         Assert.False(range.GetComponent<CapsuleCollider2D>().enabled);

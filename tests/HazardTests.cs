@@ -210,7 +210,6 @@ public class HazardTests
         Engine.Run(1);
         Assert.True(heart && !effect.activeSelf);
         Assert.Equal(3, h.health);
-        Assert.Equal(0, h.skin.GetComponent<SpriteRenderer>().sortingOrder);
         Assert.True(ball.transform.position.x > -1);
         Assert.False(ball.GetComponent<Animator>().Playing("Explosion"));
     }

@@ -50,6 +50,7 @@ public class HeroTests
         Assert.False(h.anim.GetBool("isJump"));
         h.anim.Play("Dash");
         Press("Jump");
+        Engine.Run(0.1f);
         Assert.Equal(1, h.position.y, 1);
     }
 
@@ -80,9 +81,12 @@ public class HeroTests
         GameObject crate = Make("Crate", 30, 1, null, null, ObjectLayer);
         crate.Box(0.5f, 1);
         Objects_Manager box = crate.Add<Objects_Manager>("lifePoints", 10);
+        Input.SetAxisRaw("Horizontal", 1);
         Press("Fire1");
+        Engine.Frame();
         Assert.True(h.anim.Playing("Attack1"));
         Assert.Equal(0, h.rb.velocity.x);
+        Input.SetAxisRaw("Horizontal", 0);
         enemy.transform.position = h.hit.transform.position;
         Engine.Frame();
         Assert.Equal(9, foe.healthPoints);
