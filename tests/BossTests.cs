@@ -245,7 +245,7 @@ public class BossTests
     public void B3_ArcaneOnceAtEachHealthStepAndThunderSpeedsUp()
     {
         Arena a = Build();
-        foreach (int health in new[] { 8, 6, 4, 2 })
+        void CastsOnceAt(int health)
         {
             a.life.healthPoints = health;
             Engine.Run(0.4f);
@@ -253,17 +253,18 @@ public class BossTests
             a.arcane.SetActive(false);
             Engine.Run(0.4f);
             Assert.False(a.arcane.activeSelf);
-            if (health == 4)
-            {
-                a.life.healthPoints = 3;
-                a.ctl.attackTime = 0;
-                a.thunder.SetActive(false);
-                Engine.Run(4.9f);
-                Assert.False(a.thunder.activeSelf);
-                Engine.Run(0.2f);
-                Assert.True(a.thunder.activeSelf);
-            }
         }
+        CastsOnceAt(8);
+        CastsOnceAt(6);
+        CastsOnceAt(4);
+        a.life.healthPoints = 3;
+        a.ctl.attackTime = 0;
+        a.thunder.SetActive(false);
+        Engine.Run(4.9f);
+        Assert.False(a.thunder.activeSelf);
+        Engine.Run(0.2f);
+        Assert.True(a.thunder.activeSelf);
+        CastsOnceAt(2);
     }
 
     [Fact]
