@@ -12,10 +12,10 @@ public class Camera_Level2 : MonoBehaviour
         Movement();
     }
     /// <summary>
-    /// Copies the player's z as well, so the camera sits at the player's depth.
+    /// Follows the player's x and y and keeps the camera's own depth in front of the sprites.
     /// </summary>
     void Movement()
     {
-        gameObject.transform.position = new Vector3(player.transform.position.x, player.transform.position.y, player.transform.position.z);
+        gameObject.transform.position = new Vector3(player.transform.position.x, player.transform.position.y, transform.position.z);
     }
 }

@@ -46,6 +46,7 @@ public class Fireball_Worm : MonoBehaviour
         {
             player.GetComponent<Character_Manager>().EnemyDamage(hitPoint);
             fireballRb.velocity = Vector2.zero;
+            fireballSpeed = 0;                     // Move keeps it still from the next step on
             fireballAnim.Play("Explosion");        
             // Waits for the explosion animation; the earlier lifetime Invoke may still fire first.
             Invoke("DestroyFireball", 0.3f);

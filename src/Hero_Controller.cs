@@ -67,8 +67,8 @@ public class Hero_Controller : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        // Death stops the AudioSource on this object, so the scene must contain "MiniBossCamPos"
-        // with an AudioSource.
+        // Death stops the AudioSource on this object when it is still there; it stays behind in
+        // Level1 when the hero moves on.
         miniBossCam = GameObject.Find("MiniBossCamPos");                  // Pegar a camera do mini boss na cena
         audioSource = GetComponent<AudioSource>();                        // Pegar a referencia do componente AudioSource
         rb2D = GetComponent<Rigidbody2D>();                               // Pegar a referencia do componente Rigidbody2D
@@ -179,7 +179,7 @@ public class Hero_Controller : MonoBehaviour
             audioSource.PlayOneShot(deathSound, 0.1f);
             audioSource.PlayOneShot(gameOverSound, 0.8f);
             camPlayer.GetComponent<AudioSource>().Stop();
-            miniBossCam.GetComponent<AudioSource>().Stop();
+            if (miniBossCam) { miniBossCam.GetComponent<AudioSource>().Stop(); }
         }
 
     }

@@ -5,8 +5,8 @@ using UnityEngine;
 /// </summary>
 public class PlayerController : MonoBehaviour
 { 
-    public float walkSpeed = 0.25f; //Velocidade de movimento para caminhar
-    public float runSpeed = 3f; //Velocidade de movimento para correr
+    public float walkSpeed = 12.5f; //Velocidade de movimento para caminhar (unidades por segundo)
+    public float runSpeed = 150f; //Velocidade de movimento para correr (unidades por segundo)
     public float forca = 5;     // Força do pulo
 
     private float movement; //Movimento em x
@@ -33,7 +33,7 @@ public class PlayerController : MonoBehaviour
         //Pega o movimento em tempo real - esquerda, direita, parado
         movement = Input.GetAxisRaw("Horizontal");
         //Variação de movimentação em eixo, conforme é pressionado ou a direção definida
-        transform.position += new Vector3(movement * walkSpeed, 0f, 0f);
+        transform.position += new Vector3(movement * walkSpeed * Time.deltaTime, 0f, 0f);
 
         // Walk runs before Attack, so on still frames Attack's isWalking=false is the last value
         // written.
@@ -63,9 +63,9 @@ public class PlayerController : MonoBehaviour
         //Se a tecla Ctrl esquerda for pressionada, o player corre
         if (movement != 0 && Input.GetKey(KeyCode.LeftControl))
         {
-            // This is added on top of the walk step already applied this frame, so a run frame
-            // moves movement * (0.25 + 3) = 3.25 units.
-            transform.position += new Vector3(movement * runSpeed, 0f, 0f); //Ajusta a velocidade de corrida
+            // This is added on top of the walk step already applied this frame, so running moves
+            // movement * (12.5 + 150) units per second.
+            transform.position += new Vector3(movement * runSpeed * Time.deltaTime, 0f, 0f); //Ajusta a velocidade de corrida
             anim.SetBool("isRunning", true);
         }
         else
@@ -83,8 +83,8 @@ public class PlayerController : MonoBehaviour
             anim.SetBool("isWalking", false);
         }
 
-        //Se a tecla espaço não estiver pressionada e o movimento for igual a zero
-        if (Input.GetKeyUp(KeyCode.Space) && movement == 0){
+        //Quando a tecla espaço é solta, parado ou em movimento
+        if (Input.GetKeyUp(KeyCode.Space)){
 
             anim.SetBool("isAttacking", false);
             anim.SetBool("isWalking", false);
@@ -96,9 +96,8 @@ public class PlayerController : MonoBehaviour
         // isGround is cleared right away, so a second press before the collision exit callback
         // cannot add another impulse.
         if (Input.GetKeyDown(KeyCode.UpArrow) == true && isGround){
-            // The force is applied for a single frame, so forca acts as one push rather than a
-            // sustained lift.
-            rb.AddForce(transform.up * forca); //Soma a força atual com o valor da força * vetores da Y
+            // One impulse: forca is the upward velocity change for a body of mass 1.
+            rb.AddForce(transform.up * forca, ForceMode2D.Impulse); //Soma a força atual com o valor da força * vetores da Y
             isGround = false;
         }
 

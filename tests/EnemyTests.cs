@@ -351,13 +351,19 @@ public class EnemyTests
         float[] xs = Patrol(worm, 1);
         Assert.Equal(1, xs.Last() - xs.First(), 1);
         Teleport(h, -4);
-        Engine.Run(1.2f);
+        Engine.Run(0.8f);
         Assert.Equal(180, worm.transform.eulerAngles.y, 1);
         Assert.Equal(0, worm.GetComponent<Rigidbody2D>().velocity.x);
         Assert.Contains((spit, 0.2f), audio.oneShots);
         GameObject fire = GameObject.Find("Fireball_Worm(Clone)");
         Assert.Equal(-6, fire.GetComponent<Rigidbody2D>().velocity.x, 2);
-        Engine.Run(1.5f);
+        for (int i = 0; i < 100 && h.health == 20; i++)
+        {
+            Engine.Frame();
+        }
+        Engine.Run(0.1f);
+        Assert.Equal(Vector2.zero, fire.GetComponent<Rigidbody2D>().velocity);
+        Engine.Run(1.4f);
         Assert.True(h.health < 20);
         Assert.False(fire);
         worm.GetComponent<Character_Manager>().EnemyDamage(1);

@@ -165,6 +165,8 @@ public class HeroTests
     {
         Hero h = OnGround();
         GameObject trap = Make("Trap");
+        Object.DontDestroyOnLoad(h.music);
+        Object.DontDestroyOnLoad(h.icon);
         Engine.scenes["Level2"] = () =>
         {
             Ground(50, 0, 10);
@@ -176,6 +178,9 @@ public class HeroTests
         Assert.True(h.go);
         Assert.Equal(50, h.position.x, 2);
         Assert.Equal(1, h.position.y, 1);
+        h.life.EnemyDamage(3);
+        Engine.Frame();
+        Assert.Contains((h.gameOver, 0.8f), h.audio.oneShots);
         Assert.Empty(Engine.log);
     }
 
@@ -189,7 +194,7 @@ public class HeroTests
         Animator anim = p.Add<Animator>();
         p.Add<Rigidbody2D>();
         p.Box(0.5f, 1);
-        PlayerController pc = p.Add<PlayerController>("forca", 500f);
+        PlayerController pc = p.Add<PlayerController>();
         Engine.Run(0.2f);
         Input.SetAxisRaw("Horizontal", -1);
         Engine.Run(0.2f);
@@ -206,9 +211,11 @@ public class HeroTests
         Engine.Frame();
         Assert.True(anim.GetBool("isAttacking"));
         Assert.False(anim.GetBool("isRunning"));
+        Input.SetAxisRaw("Horizontal", 1);
         Input.SetKey(KeyCode.Space, false);
         Engine.Frame();
         Assert.False(anim.GetBool("isAttacking"));
+        Input.SetAxisRaw("Horizontal", 0);
         Input.SetKey(KeyCode.UpArrow, true);
         Engine.Run(0.1f);
         Assert.True(anim.GetBool("isJumping"));
@@ -217,7 +224,7 @@ public class HeroTests
         Engine.Frame();
         Input.SetKey(KeyCode.UpArrow, true);
         Engine.Frame();
-        Assert.True(p.GetComponent<Rigidbody2D>().velocity.y < 9);
+        Assert.InRange(p.GetComponent<Rigidbody2D>().velocity.y, 3, 5);
         Engine.Run(2);
         Assert.True(pc.isGround);
         Assert.False(anim.GetBool("isJumping"));

@@ -43,6 +43,7 @@ public class LevelTests
             door.Add<TransitionScenes2>("animPortal", portal);
             Make("Level2").Add<Level2>("portalAnim", portal);
             follower = Make("Camera2");
+            follower.transform.position = new Vector3(0, 0, -10);
             follower.Add<Camera_Level2>();
         };
         L3_Platform sink = null;
@@ -62,7 +63,7 @@ public class LevelTests
         Assert.False(GameObject.Find("MainCamera").GetComponent<AudioSource>().enabled);
         Assert.True(GameObject.Find("AudioLevel2").GetComponent<AudioSource>().isPlaying);
         Assert.True(portal.GetBool("Active"));
-        Assert.Equal(h.position, follower.transform.position);
+        Assert.Equal(h.position + new Vector3(0, 0, -10), follower.transform.position);
         Engine.Run(1);
         Assert.True(h.ctl.move);
         Assert.Equal(h.skin.transform.position + new Vector3(0, 2, 0), rig.transform.position);

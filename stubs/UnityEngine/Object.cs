@@ -151,7 +151,8 @@ namespace UnityEngine
 
         public bool CompareTag(string value) => tag == value;
 
-        public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
+        // As in the engine, a destroyed object has no components to give.
+        public T GetComponent<T>() => destroyed ? throw new MissingReferenceException(name + " has been destroyed") : components.OfType<T>().FirstOrDefault();
 
         public T GetComponentInChildren<T>()
         {
@@ -342,6 +343,13 @@ namespace UnityEngine
             var pending = new Engine.Pending(this, routine, Engine.time);
             Engine.Step(pending);
             return new Coroutine();
+        }
+    }
+
+    public class MissingReferenceException : Exception
+    {
+        public MissingReferenceException(string message) : base(message)
+        {
         }
     }
 
