@@ -18,11 +18,11 @@ public class BatTrigger : MonoBehaviour
                 hel.GetComponent<BatDecoration>().enabled = true;    // Ativa o script Bat Decoration do morcego
                 hel.GetComponent<AudioSource>().enabled = true;      // Ativa o som do morcego
             }
-        }
 
-        // These two lines run for any collider that enters, not only the player; the collider is
-        // switched off too, because trigger callbacks still reach a disabled MonoBehaviour.
-        enabled = false;      // Desativa o script desse objeto
-        GetComponent<BoxCollider2D>().enabled = false;  // Desativa o colisor 2D
+            // The collider is switched off too, because trigger callbacks still reach a disabled
+            // MonoBehaviour.
+            enabled = false;      // Desativa o script desse objeto
+            GetComponent<BoxCollider2D>().enabled = false;  // Desativa o colisor 2D
+        }
     }
 }

@@ -90,7 +90,7 @@ public class Blade : MonoBehaviour
     private void OnTriggerEnter2D(Collider2D collision)
     {
         // Caso o player entrar em contato com esse trigger e enbled aplicar dano.
-        if (collision.CompareTag("Player"))
+        if (collision.CompareTag("Player") && enabled)
         {
             // Each entry deals one point through the player object found in Start.
             player.GetComponent<Character_Manager>().EnemyDamage(hitPoint);  // Método utilizado para aplicar dano no player.

@@ -11,8 +11,9 @@ public class EnergyImpactAudio : MonoBehaviour
 
     void Update()
     {
-        // Play is called on every frame, which restarts the source each frame while this component
-        // is enabled.
+        // Plays once and switches this component off, so the sound runs through; enabling it
+        // again plays it again.
         audioSource.Play();
+        enabled = false;
     }  
 }

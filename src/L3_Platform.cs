@@ -53,9 +53,10 @@ public class L3_Platform : MonoBehaviour
 
             if (stopPlatform)
             {            
-                // At the wall, speed is zeroed, the dissolve clip plays and player control
-                // returns.
+                // At the wall, speed is zeroed and the platform stops, the dissolve clip plays and
+                // player control returns.
                 speed = 0;
+                platformRB.velocity = new Vector2(platformRB.velocity.x, speed);
                 moveCam = true;
                 platformAnim.Play("Dissolve");
                 MovePlayer();

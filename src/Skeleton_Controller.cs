@@ -171,6 +171,7 @@ public class Skeleton_Controller : MonoBehaviour
             enabled = false;
             GetComponent<CapsuleCollider2D>().enabled = false;
             skeletonRb2d.gravityScale = 0;
+            skeletonRb2d.velocity = Vector2.zero;
             Invoke("InvokeArcher", 0.4f);
         }
     }

@@ -1,8 +1,7 @@
 /*
  * Lights this tower's laser and raises its activeTower flag when the player's attack hits it. It
- * then reads the activeTower flags of the Tower_Manager components on this object and on tower2.
- * When both are set, it schedules Shoot on this component and on tower2's Tower_Manager 0.6
- * seconds later, and clears this component's flag and tower2's. Shoot spawns an energy ball at
+ * then reads its own flag and that of the Tower_Controller on tower2. When both are set, it
+ * schedules Shoot on both 0.6 seconds later and clears both flags. Shoot spawns an energy ball at
  * towerShoot and turns the laser animation off.
  */
 using UnityEngine;
@@ -28,15 +27,15 @@ public class Tower_Controller : MonoBehaviour
 
             skinLaser.GetComponent<Animator>().SetBool("active", true);   // Ativa a animação
 
-            if (GetComponent<Tower_Manager>().activeTower && tower2.GetComponent<Tower_Manager>().activeTower)   // Caso a flag seja true nas duas torres. 
+            if (GetComponent<Tower_Controller>().activeTower && tower2.GetComponent<Tower_Controller>().activeTower)   // Caso a flag seja true nas duas torres. 
             {
                 // Invoke finds Shoot by name, so renaming the method stops the shot without a
                 // compile error.
                 Invoke("Shoot", 0.6f);   // Invoque método Shoot e congele o mesmo por 0.6 engatinhando ambas torres
-                tower2.GetComponent<Tower_Manager>().Invoke("Shoot", 0.6f);   // Invoque método Shoot e congele o mesmo por 0.6 engatinhando ambas torres
+                tower2.GetComponent<Tower_Controller>().Invoke("Shoot", 0.6f);   // Invoque método Shoot e congele o mesmo por 0.6 engatinhando ambas torres
 
                 activeTower = false;   // Desativa as flag se ambas torres foram atingidas. 
-                tower2.GetComponent<Tower_Manager>().activeTower = false;
+                tower2.GetComponent<Tower_Controller>().activeTower = false;
             }
         }
     }

@@ -13,10 +13,10 @@ public class Trigger_G : MonoBehaviour
     }
     private void OnTriggerEnter2D(Collider2D collision)
     {
-        if (collision.CompareTag("Player"))
+        if (collision.CompareTag("Player") && ghost)
         {
             // The ghost appears 0.4 s after the player enters, and it is destroyed 6.2 s after
-            // that.
+            // that; once it is gone, entering does nothing.
             Invoke("InvokeG", 0.4f);
         }
     }

@@ -102,7 +102,6 @@ public class BossTests
         a.towerB = Tower("Tower2", 18, ball);
         Set(a.towerA.GetComponent<Tower_Manager>(), "tower2", a.towerB.transform);
         Set(a.towerB.GetComponent<Tower_Manager>(), "tower2", a.towerA.transform);
-        a.towerA.Add<Tower_Controller>("energyBall", ball, "towerShoot", a.towerA.transform, "skinLaser", GameObject.Find("LaserShoot1").transform, "tower2", a.towerB.transform);
         GameObject skull = Prefab("DeathSkull", ("Idle", 0.1f, "AudioPlay"), ("Idle", 1, "Destroy"));
         skull.Add<AudioSource>().enabled = false;
         skull.Add<DeathSkull>();
@@ -284,6 +283,17 @@ public class BossTests
         Assert.Equal(6, a.life.healthPoints);
         Assert.Null(GameObject.Find("EnergyBall(Clone)"));
         Assert.NotNull(GameObject.Find("Effect(Clone)"));
+        GameObject c = Make("Tower3", 8, 1), d = Make("Tower4", 9, 1);
+        foreach (GameObject t in new[] { c, d })
+        {
+            t.Box(0.5f, 2, true);
+            t.Add<Tower_Controller>("energyBall", a.towerA.GetComponent<Tower_Manager>().energyBall, "towerShoot", t.transform,
+                "skinLaser", GameObject.Find("LaserShoot1").transform, "tower2", t == c ? d.transform : c.transform);
+        }
+        Strike(a, c);
+        Strike(a, d);
+        Engine.Run(1.5f);
+        Assert.Equal(2, a.life.healthPoints);
         a.life.healthPoints = 0;
         Strike(a, a.towerA);
         Strike(a, a.towerB);

@@ -34,6 +34,9 @@ public class EventTests
         AudioSource horror = ghosts.Add<AudioSource>();
         horror.Stop();
         ghosts.Add<GhostD_Trigger>("ghost", ghost.transform, "bat", new[] { bat2.transform });
+        GameObject rock = Make("Rock", 3, 1);
+        rock.Add<Rigidbody2D>("gravityScale", 0f);
+        rock.Box(0.5f, 0.5f);
         Engine.Run(0.5f);
         Assert.Equal(-5, bat.transform.position.x);
         Teleport(h, 3);
