@@ -28,12 +28,12 @@ public class BossTests
         return go;
     }
 
-    static GameObject Tower(string name, float x, GameObject ball)
+    static GameObject Tower<T>(string name, float x, GameObject ball) where T : Component
     {
         GameObject tower = Make(name, x, 1);
         tower.Box(0.5f, 2, true);
         Make("LaserShoot" + name.Last(), x, 3).Add<Animator>();
-        tower.Add<Tower_Manager>("energyBall", ball, "towerShoot", Make("Muzzle", x, 3, null, tower.transform).transform,
+        tower.Add<T>("energyBall", ball, "towerShoot", Make("Muzzle", x, 3, null, tower.transform).transform,
             "skinLaser", GameObject.Find("LaserShoot" + name.Last()).transform);
         return tower;
     }
@@ -98,8 +98,8 @@ public class BossTests
         GameObject ball = Prefab("EnergyBall", ("Idle", 0.05f, "AudioPlay"));
         ball.Add<AudioSource>();
         ball.Add<EnergyBall>("speed", 20f, "hitPoint", 2, "effect", Engine.Prefab("Effect").Add<ParticleSystem>(), "audioEnergy", new AudioClip("energy"));
-        a.towerA = Tower("Tower1", 6, ball);
-        a.towerB = Tower("Tower2", 18, ball);
+        a.towerA = Tower<Tower_Manager>("Tower1", 6, ball);
+        a.towerB = Tower<Tower_Manager>("Tower2", 18, ball);
         Set(a.towerA.GetComponent<Tower_Manager>(), "tower2", a.towerB.transform);
         Set(a.towerB.GetComponent<Tower_Manager>(), "tower2", a.towerA.transform);
         GameObject skull = Prefab("DeathSkull", ("Idle", 0.1f, "AudioPlay"), ("Idle", 1, "Destroy"));
@@ -283,13 +283,10 @@ public class BossTests
         Assert.Equal(6, a.life.healthPoints);
         Assert.Null(GameObject.Find("EnergyBall(Clone)"));
         Assert.NotNull(GameObject.Find("Effect(Clone)"));
-        GameObject c = Make("Tower3", 8, 1), d = Make("Tower4", 9, 1);
-        foreach (GameObject t in new[] { c, d })
-        {
-            t.Box(0.5f, 2, true);
-            t.Add<Tower_Controller>("energyBall", a.towerA.GetComponent<Tower_Manager>().energyBall, "towerShoot", t.transform,
-                "skinLaser", GameObject.Find("LaserShoot1").transform, "tower2", t == c ? d.transform : c.transform);
-        }
+        GameObject ball = a.towerA.GetComponent<Tower_Manager>().energyBall;
+        GameObject c = Tower<Tower_Controller>("Tower3", 8, ball), d = Tower<Tower_Controller>("Tower4", 9, ball);
+        Set(c.GetComponent<Tower_Controller>(), "tower2", d.transform);
+        Set(d.GetComponent<Tower_Controller>(), "tower2", c.transform);
         Strike(a, c);
         Strike(a, d);
         Engine.Run(1.5f);
