@@ -14,9 +14,8 @@ public class BatTrigger : MonoBehaviour
         {
             foreach (Transform batWalk in bat)  // Loop pelos morcegos que estão no array
             {
-                var hel = batWalk;
-                hel.GetComponent<BatDecoration>().enabled = true;    // Ativa o script Bat Decoration do morcego
-                hel.GetComponent<AudioSource>().enabled = true;      // Ativa o som do morcego
+                batWalk.GetComponent<BatDecoration>().enabled = true;    // Ativa o script Bat Decoration do morcego
+                batWalk.GetComponent<AudioSource>().enabled = true;      // Ativa o som do morcego
             }
 
             // The collider is switched off too, because trigger callbacks still reach a disabled

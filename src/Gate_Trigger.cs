@@ -22,8 +22,7 @@ public class Gate_Trigger : MonoBehaviour
         {
             foreach (Transform gatePart in gate)   // Acessando todos os portões do array
             {
-                var hel = gatePart;
-                hel.GetComponent<Gate_Controller>().enabled = true;  // Ativa o script Gate_Controller do momento de indice do foreach.
+                gatePart.GetComponent<Gate_Controller>().enabled = true;  // Ativa o script Gate_Controller do momento de indice do foreach.
             }
 
             // This trigger's collider stays active, so entering again repeats all of this.

@@ -26,8 +26,7 @@ public class GhostD_Trigger : MonoBehaviour
 
             foreach (Transform batWalk in bat)   // Loop pelos morcegos que estão no array
             {
-                var hel = batWalk;
-                hel.GetComponent<BatDecoration>().enabled = true;  // Ativa o script Bat Decoration do morcego
+                batWalk.GetComponent<BatDecoration>().enabled = true;  // Ativa o script Bat Decoration do morcego
             }
 
             // Only the player's entry reaches here, and turning off the collider stops later
