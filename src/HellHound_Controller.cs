@@ -65,7 +65,7 @@ public class HellHound_Controller : MonoBehaviour
     {
         // A ray of length 1 cast down from the right offset; no hit means no ground there, so the
         // hound turns left.
-        rightSide = Physics2D.Raycast(new Vector2(transform.position.x + offsetRight.x, transform.position.y + offsetRight.y), Vector2.down, 1, (int)wallSide);
+        rightSide = Physics2D.Raycast(new Vector2(transform.position.x + offsetRight.x, transform.position.y + offsetRight.y), Vector2.down, 1, wallSide);
         Debug.DrawRay(new Vector2(transform.position.x + offsetRight.x, transform.position.y + offsetRight.y), Vector2.down, Color.green);
         if(rightSide.collider == null)
         {
@@ -73,7 +73,7 @@ public class HellHound_Controller : MonoBehaviour
         }
 
         // Checked after the right side, so if both rays miss, direction ends as 1.
-        leftSide = Physics2D.Raycast(new Vector2(transform.position.x + offsetLeft.x, transform.position.y + offsetLeft.y), Vector2.down, 1, (int)wallSide);
+        leftSide = Physics2D.Raycast(new Vector2(transform.position.x + offsetLeft.x, transform.position.y + offsetLeft.y), Vector2.down, 1, wallSide);
         Debug.DrawRay(new Vector2(transform.position.x + offsetLeft.x, transform.position.y + offsetLeft.y), Vector2.down, Color.green);
         if(leftSide.collider == null)
         {

@@ -66,14 +66,14 @@ public class Skeleton_Controller : MonoBehaviour
     {
         // No ground under the right ray turns the skeleton left; the left check runs second and
         // wins if both miss.
-        checkRight = Physics2D.Raycast(new Vector2(transform.position.x + offsetRight.x, transform.position.y + offsetRight.y), Vector2.down, 1, (int)wallSide);
+        checkRight = Physics2D.Raycast(new Vector2(transform.position.x + offsetRight.x, transform.position.y + offsetRight.y), Vector2.down, 1, wallSide);
         Debug.DrawRay(new Vector2(transform.position.x + offsetRight.x, transform.position.y + offsetRight.y), Vector2.down, Color.green);
         if(checkRight.collider == null)
         {
             direction = -1;
         }
 
-        checkLeft = Physics2D.Raycast(new Vector2(transform.position.x + offsetLeft.x, transform.position.y + offsetLeft.y), Vector2.down, 1, (int)wallSide);
+        checkLeft = Physics2D.Raycast(new Vector2(transform.position.x + offsetLeft.x, transform.position.y + offsetLeft.y), Vector2.down, 1, wallSide);
         Debug.DrawRay(new Vector2(transform.position.x + offsetLeft.x, transform.position.y + offsetLeft.y), Vector2.down, Color.green);
         if (checkLeft.collider == null)
         {

@@ -61,14 +61,14 @@ public class Worm_Controller : MonoBehaviour
     {
         // Rays of length 1 down from each side; the left one runs second, so with no ground on
         // either side direction ends as 1.
-        contactRight = Physics2D.Raycast(new Vector2(transform.position.x + offsetRight.x, transform.position.y + offsetRight.y), Vector2.down, 1, (int)wallSide);
+        contactRight = Physics2D.Raycast(new Vector2(transform.position.x + offsetRight.x, transform.position.y + offsetRight.y), Vector2.down, 1, wallSide);
         Debug.DrawRay(new Vector2(transform.position.x + offsetRight.x, transform.position.y + offsetRight.y), Vector2.down, Color.green);
         if (contactRight.collider == null)
         {
             direction = -1;
         }
 
-        contactLeft = Physics2D.Raycast(new Vector2(transform.position.x + offsetLeft.x, transform.position.y + offsetLeft.y), Vector2.down, 1, (int)wallSide);
+        contactLeft = Physics2D.Raycast(new Vector2(transform.position.x + offsetLeft.x, transform.position.y + offsetLeft.y), Vector2.down, 1, wallSide);
         Debug.DrawRay(new Vector2(transform.position.x + offsetLeft.x, transform.position.y + offsetLeft.y), Vector2.down, Color.green);
         if (contactLeft.collider == null)
         {
