@@ -51,10 +51,9 @@ public class Hero_Controller : MonoBehaviour
     public Text heartText;                    // Contador de vida
     public Transform heartIcon;               // Icone de coracao
     /// <summary>
-    /// Holds the last seen health, not a fixed maximum; HurtPlayer compares against it to pick the
-    /// hurt or heal sound, then resyncs it.
+    /// HurtPlayer compares the health against it to pick the hurt or heal sound, then resyncs it.
     /// </summary>
-    private int maxHP;                        // Captar os tipos de dano
+    private int lastHealth;                   // Captar os tipos de dano
 
     public float falling;                     // Calculo da queda
     public float stopTime;                    // Contador de tempo do player ficar parado
@@ -72,7 +71,7 @@ public class Hero_Controller : MonoBehaviour
         miniBossCam = GameObject.Find("MiniBossCamPos");                  // Pegar a camera do mini boss na cena
         audioSource = GetComponent<AudioSource>();                        // Pegar a referencia do componente AudioSource
         rb2D = GetComponent<Rigidbody2D>();                               // Pegar a referencia do componente Rigidbody2D
-        maxHP = GetComponent<Character_Manager>().healthPoints;           // Captar a vida maxima na cena
+        lastHealth = GetComponent<Character_Manager>().healthPoints;      // Captar a vida inicial na cena
         move = true;
         jump = true;
         currentLevel = SceneManager.GetActiveScene().name;
@@ -186,16 +185,16 @@ public class Hero_Controller : MonoBehaviour
     // Func
     public void HurtPlayer()
     {
-        // Any health drop plays the hurt sound once, then maxHP is lowered so the next frame does
-        // not repeat it.
-        if (GetComponent<Character_Manager>().healthPoints < maxHP)       // Verifica se a vida atual não é igual a máxima do jogo
+        // Any health drop plays the hurt sound once, then lastHealth is lowered so the next frame
+        // does not repeat it.
+        if (GetComponent<Character_Manager>().healthPoints < lastHealth)  // Verifica se a vida atual é menor que a anterior
         {
-            maxHP = GetComponent<Character_Manager>().healthPoints;       // Atualiza com a vida atual 
+            lastHealth = GetComponent<Character_Manager>().healthPoints;  // Atualiza com a vida atual 
             audioSource.PlayOneShot(hurtDamageSound, 0.1f);               // Toca o som de dano
         }
-        else if (GetComponent<Character_Manager>().healthPoints > maxHP)  // Verifica se a vida atual é maior que a máxima do jogo
+        else if (GetComponent<Character_Manager>().healthPoints > lastHealth)  // Verifica se a vida atual é maior que a anterior
         {
-            maxHP = GetComponent<Character_Manager>().healthPoints;       // Atualiza com a vida atual
+            lastHealth = GetComponent<Character_Manager>().healthPoints;  // Atualiza com a vida atual
             audioSource.PlayOneShot(addLifeSound, 0.4f);                  // Toca o som de coração
         }
     }

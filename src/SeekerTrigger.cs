@@ -10,8 +10,8 @@ public class SeekerTrigger : MonoBehaviour
     [SerializeField] private GameObject skeletonSeeker3;
     [SerializeField] private CapsuleCollider2D skeletonCollider;
     [SerializeField] private Rigidbody2D skeletonRB;
-    private bool seeker2Dead;
-    private bool seeker3Dead;
+    private bool seeker2Started;
+    private bool seeker3Started;
     private void Update()
     {
         Seeker2On();
@@ -33,24 +33,22 @@ public class SeekerTrigger : MonoBehaviour
     }
     void Seeker2On()
     {
-        if (skeletonSeeker.GetComponent<Seeker_Controller>().isDead == true && !seeker2Dead)
+        if (skeletonSeeker.GetComponent<Seeker_Controller>().isDead == true && !seeker2Started)
         {
             skeletonSeeker2.GetComponent<Seeker_Controller>().enabled = true;
             skeletonSeeker2.GetComponent<CapsuleCollider2D>().enabled = true;
             skeletonSeeker2.GetComponent<Rigidbody2D>().gravityScale = 1;
-            // This flag marks that seeker 2 has been started, not that it is dead; it stops the
-            // start from repeating.
-            seeker2Dead = true;        
+            seeker2Started = true;        
         }
     }
     void Seeker3On()
     {
-        if (skeletonSeeker2.GetComponent<Seeker_Controller>().isDead == true && !seeker3Dead)
+        if (skeletonSeeker2.GetComponent<Seeker_Controller>().isDead == true && !seeker3Started)
         {
             skeletonSeeker3.GetComponent<Seeker_Controller>().enabled = true;
             skeletonSeeker3.GetComponent<CapsuleCollider2D>().enabled = true;
             skeletonSeeker3.GetComponent<Rigidbody2D>().gravityScale = 1;
-            seeker3Dead = true;
+            seeker3Started = true;
             // After the third seeker starts, this trigger is removed half a second later.
             Invoke("DestroyTrigger", 0.5f);
         }
