@@ -40,7 +40,7 @@ public class Hero_Controller : MonoBehaviour
 
     [Header("Jump")]
     public bool jump;                         // Verificacão para pular
-    private bool phsyicJump;                  // Contato com o chão
+    private bool physicJump;                  // Contato com o chão
     public float jumpForce;                   // Força do pulo para o eixo y  
     private Vector3 enterPos;                 // Picar a poosicao que ele entrou no contato com o chão
     private Vector3 exitPos;                  // Picar a poosicao que ele saiu no contato com o chão
@@ -235,8 +235,8 @@ public class Hero_Controller : MonoBehaviour
         if (jump)
         {
             // Captar uma area dentro do contato do personagem com o chão e verificar se existe contato, caso tenha aplica a força em cima
-            phsyicJump = Physics2D.OverlapCircle(floorCollider.position, 0.1f, floorLayer);
-            if (phsyicJump && Input.GetButtonDown("Jump"))
+            physicJump = Physics2D.OverlapCircle(floorCollider.position, 0.1f, floorLayer);
+            if (physicJump && Input.GetButtonDown("Jump"))
             {
                 // Velocity is cleared first so the impulse gives the same height whether falling
                 // or rising.
