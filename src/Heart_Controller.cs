@@ -16,9 +16,9 @@ public class Heart_Controller : MonoBehaviour
 
 
     // Verifica se algum objeto entrou em contato 2D com o trigger (player)
-    private void OnTriggerEnter2D(Collider2D addLife)     
+    private void OnTriggerEnter2D(Collider2D collision)     
     {
-        if (addLife.CompareTag("Player"))   // Quando o player entrar em contato com o cristal 
+        if (collision.CompareTag("Player"))   // Quando o player entrar em contato com o cristal 
         {
             player.GetComponent<Character_Manager>().AddLifePlayer();  // Acessar o status do player que utiliza o método AddLifePlayer
             heartEffect.gameObject.SetActive(true);  // Ativa animação do efeito
